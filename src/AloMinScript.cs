@@ -28,10 +28,10 @@ internal abstract class AloMinScript : FeatureScript
 
     internal void RequestRead(NetworkNode node)
     {
-        // The read is only queued here; the table is cleared right away so the result can be added
-        // later without older rows in front of it.
-        QueueAction(() => OnValueRead(node), FeatureSet.AloMin.AloMinValue, ReadWriteStatus.AsyncRead, node);
+        // The table is cleared before the read is queued, so the result is added without older rows
+        // in front of it and cannot be wiped if the queued action runs at once.
         FeatureData[FeatureSet.AloMin.AloMinValue].Clear();
+        QueueAction(() => OnValueRead(node), FeatureSet.AloMin.AloMinValue, ReadWriteStatus.AsyncRead, node);
     }
 
     internal void RequestWrite(int value, NetworkNode node)

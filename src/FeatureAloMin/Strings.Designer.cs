@@ -52,7 +52,7 @@ namespace FeatureAloMin {
         /// </summary>
         internal static string ReadableValueName {
             get {
-                return ResourceManager.GetString("FeatureName", resourceCulture);
+                return ResourceManager.GetString("ReadableValueName", resourceCulture);
             }
         }
     }
