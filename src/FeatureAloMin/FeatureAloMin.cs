@@ -1,4 +1,3 @@
-using System.CodeDom.Compiler;
 using CommLayer;
 using DeviceLayerInterface;
 using FeatureGenerics.DataHandler;
